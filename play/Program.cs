@@ -11,11 +11,15 @@ public class play {
 		g.transform.parent = parent;
 		return g;
 	}
+	// Puts the pointer on a world point, the inverse of Camera.ScreenToWorldPoint.
+	public static void point(float x, float y) {
+		Input.mousePosition = new Vector3(960 + x * 100, 540 + y * 100, 0);
+	}
 	static RectTransform label(string name, Transform parent) => (RectTransform)make(name, parent, typeof(RectTransform), typeof(Text)).transform;
 
 	public static rootscript buildScene(int level) {
 		Engine.Reset();
-		Input.mousePosition = new Vector3(960, 540, 0);
+		point(0, 0);
 		var prefabs = new GameObject("prefabs");
 		prefabs.SetActive(false);
 		var piece = make("piece", prefabs.transform, typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(piece)).transform;
@@ -82,7 +86,7 @@ public class play {
 		for (int second = 1; ReadLine() is string line; second++) {
 			var xy = line.Split();
 			if (xy.Length == 2 && float.TryParse(xy[0], out float x) && float.TryParse(xy[1], out float y)) {
-				Input.mousePosition = new Vector3(960 + x * 100, 540 + y * 100, 0);
+				point(x, y);
 			}
 			for (int frame = 0; frame < 60; frame++) {
 				Engine.Frame();

@@ -17,13 +17,11 @@ public class tests {
 	static void run(float seconds) {
 		for (int frame = 0; frame < seconds * 60; frame++) Engine.Frame();
 	}
-	static void point(float x, float y) {
-		Input.mousePosition = new Vector3(960 + x * 100, 540 + y * 100, 0);
-	}
 	static piece[] pieces() => Object.FindObjectsOfType<piece>();
 	// Moves every piece off the table, for lay to put the ones a test needs back.
 	static void clear() {
-		for (int i = 0; i < 36; i++) pieces()[i].transform.position = new Vector3(i, -50, 0);
+		var all = pieces();
+		for (int i = 0; i < all.Length; i++) all[i].transform.position = new Vector3(i, -50, 0);
 	}
 	static piece lay(int type, float x, float y) {
 		var p = pieces().First(p => p.pieceType == type && p.transform.position.y < -9);
@@ -34,7 +32,7 @@ public class tests {
 	static void win() {
 		clear();
 		for (int i = 0; i < 9; i++) lay(3, 3, 0);
-		point(3, 0);
+		play.point(3, 0);
 		run(0.1f);
 	}
 
@@ -52,7 +50,7 @@ public class tests {
 		lay(2, 3, 0);
 		var near = lay(2, 3, 1);
 		var other = lay(1, 2, 0);
-		point(3, 0);
+		play.point(3, 0);
 		Engine.Frame();
 		Assert.Equal(3, rootsc.protobj.position.x, 3);
 		Assert.Equal((2, 1, true), (rootsc.activePieceType, rootsc.piecesQuantity, (bool)near));
@@ -69,9 +67,9 @@ public class tests {
 		lay(0, 3, 0);
 		lay(0, 3, 0.3f);
 		lay(1, -3, 0);
-		point(3, 0);
+		play.point(3, 0);
 		Engine.Frame();
-		point(-3, 0);
+		play.point(-3, 0);
 		Engine.Frame();
 		Assert.Equal((0, true), (rootsc.piecesQuantity, rootsc.emptyProt));
 		Assert.Equal((1, 2), (Object.FindObjectsOfType<explosion>().Length, Object.FindObjectsOfType<particle>().Length));
@@ -90,7 +88,7 @@ public class tests {
 	public void theClockRunningOutFailsTheLevel() {
 		clear();
 		lay(0, 3, 0);
-		point(3, 0);
+		play.point(3, 0);
 		run(61);
 		Assert.False(rootsc.playing || rootsc.won);
 		Assert.All(Object.FindObjectOfType<failPanel>().GetComponentsInChildren<Behaviour>(), b => Assert.True(b.enabled));
