@@ -26,7 +26,7 @@ public class pieces_root : MonoBehaviour {
 		for(int x=0;x<4;x++){
 			int ii=0;
 			while(ii<i){
-				newpiece = Instantiate(piecePrefab) as Transform;
+				newpiece = Instantiate(piecePrefab);
 				piece piecesc=newpiece.GetComponent<piece>();
 				checkNewPosition(newpiece);
 				piecesc.pieceType=x;
@@ -50,7 +50,7 @@ public class pieces_root : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		int quantity=0;
 		while(quantity<number){
-			returnpiece = Instantiate(piecePrefab) as Transform;
+			returnpiece = Instantiate(piecePrefab);
 			piece piecesc=returnpiece.GetComponent<piece>();
 			checkNewPosition(returnpiece);
 			piecesc.pieceType=type;
@@ -61,7 +61,7 @@ public class pieces_root : MonoBehaviour {
 			yield return new WaitForSeconds(0.02f);
 			quantity++;
 		}
-		returnpiece = Instantiate(piecePrefab) as Transform;
+		returnpiece = Instantiate(piecePrefab);
 		piece wrpiecesc=returnpiece.GetComponent<piece>();
 		checkNewPosition(returnpiece);
 		wrpiecesc.pieceType=wrongType;

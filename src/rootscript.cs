@@ -36,12 +36,12 @@ public class rootscript : MonoBehaviour {
 	}
 	// Bursts the stack; its pieces and the wrong one go back onto the table.
 	public void wrongPiece(int wrongType){
-		Transform newobj=Instantiate(explosionPrefab) as Transform;
+		Transform newobj=Instantiate(explosionPrefab);
 		newobj.position=protobj.position;
 		newobj.parent=transform;
 		int i=0;
 		while(i<piecesQuantity){
-			newobj=Instantiate(particlePrefab) as Transform;
+			newobj=Instantiate(particlePrefab);
 			newobj.parent=transform;
 			newobj.GetComponent<particle>().Created(activePieceType);
 			i++;
