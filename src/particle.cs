@@ -20,8 +20,7 @@ public class particle : MonoBehaviour {
 	public void Created(int color){
 		rootobj=transform.root;
 		rootsc=rootobj.GetComponent<rootscript>();
-		Color pieceColor=rootsc.typeColors[color];
-		GetComponent<SpriteRenderer>().color=pieceColor;
+		GetComponent<SpriteRenderer>().color=rootsc.typeColors[color];
 		// Starts at protobj, turned randomly, then pushed one unit along that heading.
 		transform.position=rootsc.protobj.position;
 		transform.eulerAngles=new Vector3(0,0,Random.Range(0,359));
