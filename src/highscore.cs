@@ -11,7 +11,7 @@ public class highscore : MonoBehaviour {
 	/// <summary>
 	/// Stores highscored under the "highscore" key in PlayerPrefs.
 	/// </summary>
-	public void retrieveHigh(){
+	public void storeHigh(){
 		PlayerPrefs.SetInt ("highscore",highscored);
 	}
 }

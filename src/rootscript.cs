@@ -64,7 +64,7 @@ public class rootscript : MonoBehaviour {
 		highscore high=FindObjectOfType<highscore>();
 		if(total>high.highscored){
 			high.highscored=total;
-			high.retrieveHigh();
+			high.storeHigh();
 		}
 	}
 }
