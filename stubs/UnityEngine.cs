@@ -145,10 +145,11 @@ namespace UnityEngine {
 		public static float Range(float min, float max) => min + (max - min) * value;
 	}
 
-	// Kept as key=value lines in a small text file in the working folder.
+	// Kept as key=value lines in a small text file in the working folder, read once a file.
 	public static class PlayerPrefs {
 		public static string file = "playerprefs.txt";
-		static Dictionary<string, int> load() => File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
+		static Dictionary<string, Dictionary<string, int>> loaded = new();
+		static Dictionary<string, int> load() => loaded.TryGetValue(file, out var prefs) ? prefs : loaded[file] = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
 		public static int GetInt(string key) => load().GetValueOrDefault(key);
 		public static void SetInt(string key, int value) {
 			var prefs = load();
